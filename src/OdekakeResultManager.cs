@@ -6,7 +6,7 @@ public class OdekakeResultManager : UniqueObject<OdekakeResultManager>
 {
     public Text storyWindow; //ストーリーウィンドウ
     public bool isTutorial;
-    public string storyKey;
+    private string storyKey;
 
     // 最後に記録されたおでかけの結果を用意する
     public void InitResult(bool tutorial)

@@ -74,7 +74,7 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
     }
 
-    public enum KeyCode { None, Escape, Return, Space }
+    public enum KeyCode { None, Escape }
 
     // The start program sets the mouse and the key released; the edges are taken at each frame.
     public static class Input
@@ -178,7 +178,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool isPlaying { get; private set; }
+        bool isPlaying;
 
         public void Play()
         {
