@@ -55,10 +55,7 @@ public static class Player
         sns.refCameraWindow.gameObject.SetActive(false);
         sns.screenShot = Add<ScreenShot>("SnsPlugin");
         sns.postSNS = sns.screenShot.gameObject.AddComponent<PostSNS>();
-        if (MrN.instance == null)
-        {
-            Add<MrN>(); // DontDestroyOnLoad: it outlives a reload
-        }
+        Add<MrN>(); // DontDestroyOnLoad: on a reload the new copy removes itself
         Text label = Add<Text>("nextPlaceTest");
         label.gameObject.AddComponent<nextPlaceTest>().nextPlace = label;
         New("Goal").transform.position = new Vector3(250, 500, 0);

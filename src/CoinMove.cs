@@ -31,13 +31,12 @@ public class CoinMove : MonoBehaviour
     }
 
     /// <summary>
-    /// aBasePos is unused; the result is a point 250 units from the world origin, not from the base
-    /// position.
+    /// A point 250 units from aBasePos in a random direction.
     /// </summary>
     public Vector3 CalcBezierControllPos(Vector3 aBasePos)
     {
         float rad = Random.Range(0.0f, 2.0f * Mathf.PI);
-        return new Vector3(_bezierControllDistance * Mathf.Cos(rad), _bezierControllDistance * Mathf.Sin(rad), 0.0f);
+        return aBasePos + new Vector3(_bezierControllDistance * Mathf.Cos(rad), _bezierControllDistance * Mathf.Sin(rad), 0.0f);
     }
       
     // Update is called once per frame

@@ -78,6 +78,10 @@ public class HelpManager : MonoBehaviour
         {
             isStartPosition = true;
         }
+        else
+        {
+            isStartPosition = false;
+        }
 
 
         // Snap when under one unit away, because the eased step alone never quite reaches the

@@ -15,7 +15,7 @@ public class MrN : MonoBehaviour
     {
         if (instance == null)
         {
-            instance = new MrN();           // 实例化脚本对象
+            instance = new GameObject("MrN").AddComponent<MrN>();           // 实例化脚本对象
             return instance;                // 返回脚本唯一实例
 
         }
@@ -24,6 +24,11 @@ public class MrN : MonoBehaviour
 
     void Awake()
     {
+        if (instance != null && instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
         instance = this;
         if (instance != null)
         {

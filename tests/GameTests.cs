@@ -111,7 +111,7 @@ public class GameTests
         Run("press 300 500", "move 400 500", "release", "wait 2");
         Assert.Equal(-640, PagerX());
         Assert.Equal(4, Count("AudioSource.PlayOneShot PAGE"));
-        for (int i = 0; i < 4; i++) Run("press 320 500", "release");
+        for (int i = 0; i < 4; i++) Run("press 320 500", "release", "wait 1");
         Run("wait 3");
         Assert.Null(GameObject.Find("Canvas-option/help(Clone)"));
     }
