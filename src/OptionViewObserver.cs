@@ -200,7 +200,7 @@ public class OptionViewObserver : MonoBehaviour
 
     void OnClickHelp()
     {
-        GameObject obj = Instantiate(help) as GameObject;
+        GameObject obj = Instantiate(help);
         // Assigning parent directly keeps world position, so the position is reset to the origin
         // afterwards.
         obj.transform.parent = GameObject.Find("Canvas-option").transform;
