@@ -110,9 +110,8 @@ public class HelpManager : MonoBehaviour
         // pager is open.
         Vector3 worldMaxVec3 = GameObject.Find("UICamera").GetComponent<Camera>().WorldToScreenPoint(transform.localPosition);
 
-        Vector3 worldMousePos = GameObject.Find("UICamera").GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y,
+        touchPosition = GameObject.Find("UICamera").GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y,
                                                             worldMaxVec3.z));
-        touchPosition = worldMousePos;
         TapButtonDawn();
         TapButton();
         if (Input.GetMouseButtonUp(0) && isStartPosition)

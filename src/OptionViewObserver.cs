@@ -230,8 +230,7 @@ public class OptionViewObserver : MonoBehaviour
 
     public void hideButton(string buttonName)
     {
-        GameObject self = GameObject.Find(buttonName).gameObject;
-        self.SetActive(false);
+        GameObject.Find(buttonName).gameObject.SetActive(false);
     }
 
     /// <summary>
